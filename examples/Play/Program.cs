@@ -1,5 +1,4 @@
-// The engine's part, as Unity's scenes would hold it: builds each scene's objects in code and plays one run.
-// Sprites and animator controllers are blank placeholders named for what they stand for.
+// The engine's part: builds each scene's objects in code, as the editor would hold them, and plays one run.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -16,8 +15,8 @@ static class Program
         SceneManager.sceneBuilder = Build;
         SceneManager.LoadScene("Menu");
         Step("start", 2, () => { });
-        Step("Play", 2, () => Find<EsceneManagemento>()[0].escenePlay());
-        Step("two players", 2, () => Find<EsceneManagemento>()[0].Plays2());
+        Step("Play", 2, () => Manager.escenePlay());
+        Step("two players", 2, () => Manager.Plays2());
         Step("player 1 chooses", 1, () =>
         {
             var selection = Find<PlayerSelection>().First(s => s.PlayerPrefColor == "color1");
@@ -25,7 +24,7 @@ static class Program
             selection.PlusAnim();
             selection.Save();
         });
-        Step("enter the game", 2, () => Find<EsceneManagemento>()[0].EnterGame());
+        Step("enter the game", 2, () => Manager.EnterGame());
         Step("right and jump", 1, () =>
         {
             Input.axes["Horizontal1"] = 1;
@@ -36,9 +35,9 @@ static class Program
         Step("close the canvas", 1, () =>
         {
             Input.keys.Remove(KeyCode.Escape);
-            Find<EsceneManagemento>()[0].CloseExitCanvas();
+            Manager.CloseExitCanvas();
         });
-        Step("exit", 1, () => Find<EsceneManagemento>()[0].ExitGame());
+        Step("exit", 1, () => Manager.ExitGame());
     }
 
     static void Step(string action, int frames, Action act)
@@ -55,9 +54,11 @@ static class Program
             + $" animation1 {PlayerPrefs.GetInt("animation1")} UIcardAmount {PlayerPrefs.GetInt("UIcardAmount")};"
             + $" cards {Find<PlayerCardUI>().Length}; score {Find<Score>().FirstOrDefault()?.ScoreTxt.text};"
             + $" platforms {Find<Plataforma>().Length}; power-ups {Find<PowersUp>().Length};"
-            + $" exit canvas {Find<EsceneManagemento>().FirstOrDefault()?.canvasExit.activeSelf}; quit {Application.quitRequested};"
+            + $" exit canvas {Manager.canvasExit.activeSelf}; quit {Application.quitRequested};"
             + $" players: {string.Join(", ", players)}");
     }
+
+    static EsceneManagemento Manager => Find<EsceneManagemento>()[0];
 
     static T[] Find<T>()
     {

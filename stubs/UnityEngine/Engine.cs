@@ -56,10 +56,7 @@ namespace UnityEngine
             SceneManager.LoadPending();
         }
 
-        internal static IEnumerable<T> Live<T>()
-        {
-            return objects.Where(o => o.activeSelf && !o.destroyed).SelectMany(o => o.components.OfType<T>());
-        }
+        internal static IEnumerable<T> Live<T>() => objects.Where(o => o.activeSelf && !o.destroyed).SelectMany(o => o.components.OfType<T>());
 
         // Message methods are found by name, private ones too; a destroyed or inactive object gets none.
         static void Send(MonoBehaviour behaviour, string message, params object[] args)
@@ -87,10 +84,7 @@ namespace UnityEngine
     {
         public string name;
 
-        public static void Destroy(GameObject obj)
-        {
-            obj.destroyed = true;
-        }
+        public static void Destroy(GameObject obj) => obj.destroyed = true;
 
         // A copy of a template (an inactive GameObject stands for a prefab), active, with its components' field values.
         public static GameObject Instantiate(GameObject original, Vector2 position, Quaternion rotation)
@@ -106,10 +100,7 @@ namespace UnityEngine
             return copy;
         }
 
-        public static T[] FindObjectsOfType<T>()
-        {
-            return Engine.Live<T>().ToArray();
-        }
+        public static T[] FindObjectsOfType<T>() => Engine.Live<T>().ToArray();
     }
 
     public class GameObject : Object
@@ -134,15 +125,9 @@ namespace UnityEngine
             return component;
         }
 
-        public T GetComponent<T>()
-        {
-            return components.OfType<T>().FirstOrDefault();
-        }
+        public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-        public void SetActive(bool value)
-        {
-            activeSelf = value;
-        }
+        public void SetActive(bool value) => activeSelf = value;
     }
 
     public class Transform
@@ -156,25 +141,16 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 
-        public bool CompareTag(string tag)
-        {
-            return gameObject.tag == tag;
-        }
+        public bool CompareTag(string tag) => gameObject.tag == tag;
 
-        public T GetComponent<T>()
-        {
-            return gameObject.GetComponent<T>();
-        }
+        public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
 
     public class MonoBehaviour : Component
     {
         internal bool started;
 
-        public void StartCoroutine(string methodName)
-        {
-            Engine.Step(this, (IEnumerator)GetType().GetMethod(methodName, Engine.Flags).Invoke(this, null));
-        }
+        public void StartCoroutine(string methodName) => Engine.Step(this, (IEnumerator)GetType().GetMethod(methodName, Engine.Flags).Invoke(this, null));
     }
 }
 
@@ -192,15 +168,9 @@ namespace UnityEngine.SceneManagement
         static string active;
         static string pending;
 
-        public static Scene GetActiveScene()
-        {
-            return new Scene { name = active };
-        }
+        public static Scene GetActiveScene() => new Scene { name = active };
 
-        public static void LoadScene(string sceneName)
-        {
-            pending = sceneName;
-        }
+        public static void LoadScene(string sceneName) => pending = sceneName;
 
         internal static void LoadPending()
         {

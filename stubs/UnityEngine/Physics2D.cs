@@ -27,10 +27,7 @@ namespace UnityEngine
     {
         public int value;
 
-        public static implicit operator int(LayerMask mask)
-        {
-            return mask.value;
-        }
+        public static implicit operator int(LayerMask mask) => mask.value;
     }
 
     public struct Bounds
@@ -50,15 +47,9 @@ namespace UnityEngine
         public Vector2 velocity;
         public Vector2 position { get => transform.position; set => transform.position = value; }
 
-        public void MovePosition(Vector2 position)
-        {
-            this.position = position;
-        }
+        public void MovePosition(Vector2 position) => this.position = position;
 
-        public void AddForce(Vector2 force)
-        {
-            velocity = new Vector2(velocity.x + force.x * Engine.fixedDeltaTime, velocity.y + force.y * Engine.fixedDeltaTime);
-        }
+        public void AddForce(Vector2 force) => velocity = new Vector2(velocity.x + force.x * Engine.fixedDeltaTime, velocity.y + force.y * Engine.fixedDeltaTime);
     }
 
     public class Collider2D : Component

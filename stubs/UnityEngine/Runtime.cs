@@ -15,96 +15,57 @@ namespace UnityEngine
         public static Dictionary<string, float> axes = new Dictionary<string, float>();
         public static HashSet<KeyCode> keys = new HashSet<KeyCode>();
 
-        public static float GetAxis(string axisName)
-        {
-            return axes.GetValueOrDefault(axisName);
-        }
+        public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
 
-        public static bool GetKey(KeyCode key)
-        {
-            return keys.Contains(key);
-        }
+        public static bool GetKey(KeyCode key) => keys.Contains(key);
 
-        public static bool GetKey(string name)
-        {
-            return keys.Contains(Enum.Parse<KeyCode>(name, true));
-        }
+        public static bool GetKey(string name) => keys.Contains(Enum.Parse<KeyCode>(name, true));
     }
 
     public static class PlayerPrefs
     {
         static Dictionary<string, int> ints = new Dictionary<string, int>();
 
-        public static int GetInt(string key)
-        {
-            return ints.GetValueOrDefault(key);
-        }
+        public static int GetInt(string key) => ints.GetValueOrDefault(key);
 
-        public static void SetInt(string key, int value)
-        {
-            ints[key] = value;
-        }
+        public static void SetInt(string key, int value) => ints[key] = value;
 
-        public static void DeleteAll()
-        {
-            ints.Clear();
-        }
+        public static void DeleteAll() => ints.Clear();
     }
 
     public static class Application
     {
         public static bool quitRequested;
 
-        public static void Quit()
-        {
-            quitRequested = true;
-        }
+        public static void Quit() => quitRequested = true;
     }
 
     public static class Debug
     {
-        public static void Log(object message)
-        {
-            Console.WriteLine(message);
-        }
+        public static void Log(object message) => Console.WriteLine(message);
     }
 
     public static class Random
     {
         static System.Random random = new System.Random();
 
-        public static float Range(float minInclusive, float maxInclusive)
-        {
-            return minInclusive + (float)random.NextDouble() * (maxInclusive - minInclusive);
-        }
+        public static float Range(float minInclusive, float maxInclusive) => minInclusive + (float)random.NextDouble() * (maxInclusive - minInclusive);
 
-        public static int Range(int minInclusive, int maxExclusive)
-        {
-            return random.Next(minInclusive, maxExclusive);
-        }
+        public static int Range(int minInclusive, int maxExclusive) => random.Next(minInclusive, maxExclusive);
     }
 
     public static class Mathf
     {
-        public static float Sqrt(float f)
-        {
-            return (float)Math.Sqrt(f);
-        }
+        public static float Sqrt(float f) => (float)Math.Sqrt(f);
 
-        public static int FloorToInt(float f)
-        {
-            return (int)Math.Floor(f);
-        }
+        public static int FloorToInt(float f) => (int)Math.Floor(f);
     }
 
     public class WaitForSecondsRealtime
     {
         public float waitTime;
 
-        public WaitForSecondsRealtime(float time)
-        {
-            waitTime = time;
-        }
+        public WaitForSecondsRealtime(float time) => waitTime = time;
     }
 
     public class HeaderAttribute : Attribute
@@ -138,15 +99,9 @@ namespace UnityEngine
         Dictionary<string, bool> bools;
 
         // Made on first use, so that a copy of a template gets its own.
-        public void SetBool(string name, bool value)
-        {
-            (bools ??= new Dictionary<string, bool>())[name] = value;
-        }
+        public void SetBool(string name, bool value) => (bools ??= new Dictionary<string, bool>())[name] = value;
 
-        public bool GetBool(string name)
-        {
-            return bools?.GetValueOrDefault(name) ?? false;
-        }
+        public bool GetBool(string name) => bools?.GetValueOrDefault(name) ?? false;
     }
 }
 

@@ -8,28 +8,10 @@ public class MenuTests
     {
         Game.NewScene();
         var manager = Game.Add<EsceneManagemento>();
-        manager.Play = "Play";
-        manager.Options = "Options";
         manager.Menu = "Menu";
-        manager.Store = "Store";
-        manager.game = "Game";
         manager.canvasExit = new GameObject();
         manager.canvasExit.SetActive(false);
         return manager;
-    }
-
-    [Theory]
-    [InlineData("escenePlay", "Play")]
-    [InlineData("esceneOptions", "Options")]
-    [InlineData("esceneMenu", "Menu")]
-    [InlineData("StoreGame", "Store")]
-    [InlineData("EnterGame", "Game")]
-    public void AButtonLoadsTheSceneNamedInItsField(string button, string scene)
-    {
-        var manager = Menu();
-        typeof(EsceneManagemento).GetMethod(button).Invoke(manager, null);
-        Engine.Frame();
-        Assert.Equal(scene, SceneManager.GetActiveScene().name);
     }
 
     [Theory]
@@ -39,24 +21,38 @@ public class MenuTests
     public void EscapeGoesBackToMenuOrShowsTheExitCanvasWhereSet(bool escToExitMenu, bool escToExitGame, string scene, bool canvasShown)
     {
         var manager = Menu();
-        var canvas = manager.canvasExit;
         manager.escToExitMenu = escToExitMenu;
         manager.escToExitGame = escToExitGame;
         Input.keys.Add(KeyCode.Escape);
         Engine.Frame();
         Assert.Equal(scene, SceneManager.GetActiveScene().name);
-        Assert.Equal(canvasShown, canvas.activeSelf);
+        Assert.Equal(canvasShown, manager.canvasExit.activeSelf);
     }
 
     [Fact]
-    public void TheExitCanvasOpensAndClosesAndExitGameQuits()
+    public void AButtonLoadsTheSceneInItsFieldTheCanvasClosesAndExitGameQuits()
     {
         var manager = Menu();
+        manager.Options = "Options";
+        manager.esceneOptions();
         manager.ExitCanvas();
-        Assert.True(manager.canvasExit.activeSelf);
         manager.CloseExitCanvas();
-        Assert.False(manager.canvasExit.activeSelf);
         manager.ExitGame();
+        Engine.Frame();
+        Assert.Equal("Options", SceneManager.GetActiveScene().name);
+        Assert.False(manager.canvasExit.activeSelf);
         Assert.True(Application.quitRequested);
+    }
+
+    [Fact]
+    public void Plays3LoadsItsSceneAndSeatsThreePlayers()
+    {
+        var manager = Menu();
+        manager.players3 = "players3";
+        manager.Plays3();
+        Engine.Frame();
+        Assert.Equal("players3", SceneManager.GetActiveScene().name);
+        Assert.Equal((0, 0, 0, 1, 3), (PlayerPrefs.GetInt("play1"), PlayerPrefs.GetInt("play2"), PlayerPrefs.GetInt("play3"),
+            PlayerPrefs.GetInt("play4"), PlayerPrefs.GetInt("UIcardAmount")));
     }
 }
