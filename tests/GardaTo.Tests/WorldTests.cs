@@ -53,7 +53,7 @@ public class WorldTests
         Assert.Equal(-5.94f, platform.transform.position.y, 4);
         Assert.Equal(-5.98f, powerUp.transform.position.y, 4);
         Engine.Frame();
-        Assert.Equal(1, Game.Find<Plataforma>().Length);
+        Assert.Single(Game.Find<Plataforma>());
         Assert.Empty(Game.Find<PowersUp>());
         Engine.Frame();
         Assert.Empty(Game.Find<Plataforma>());
