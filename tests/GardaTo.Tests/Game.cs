@@ -22,7 +22,6 @@ static class Game
         PlayerPrefs.DeleteAll();
         Input.keys.Clear();
         Input.axes.Clear();
-        Score.speedGame = 1f;
         Score.speedGameAscent = 0f;
     }
 

@@ -60,15 +60,18 @@ public class WorldTests
     }
 
     [Fact]
-    public void TheScoreCountsUpWithTimeAndRaisesTheDifficulty()
+    public void TheScoreCountsUpWithTimeAndRaisesTheDifficultyFromTheStartOfEachGame()
     {
-        Game.NewScene();
-        var score = Game.Add<Score>();
-        score.ScoreTxt = Game.Add<Text>();
-        Game.Frames(60);
-        Assert.Equal("2", score.ScoreTxt.text);
-        Assert.Equal(Math.Sqrt(2) / 50, Score.speedGameAscent, 6);
-        Assert.Equal(1 - Math.Sqrt(2) / 50, Score.speedGame, 6);
+        for (int game = 0; game < 2; game++)
+        {
+            Game.NewScene();
+            var score = Game.Add<Score>();
+            score.ScoreTxt = Game.Add<Text>();
+            Game.Frames(60);
+            Assert.Equal("2", score.ScoreTxt.text);
+            Assert.Equal(Math.Sqrt(2) / 50, Score.speedGameAscent, 6);
+            Assert.Equal(1 - Math.Sqrt(2) / 50, Score.speedGame, 6);
+        }
     }
 
     [Theory]

@@ -9,7 +9,7 @@ public class PowersUp : MonoBehaviour
         rb2D = GetComponent<Rigidbody2D>();
         speed = PlataformSpawner.speed;
     }
-    private void Update()
+    private void FixedUpdate()
     {
         rb2D.MovePosition(new Vector2(rb2D.position.x, rb2D.position.y - speed));
         if (rb2D.position.y <= -6)

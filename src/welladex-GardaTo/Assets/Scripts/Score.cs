@@ -14,7 +14,7 @@ public class Score : MonoBehaviour
     WaitForSecondsRealtime timeSpeed;
     void Start()
     {
-        staticspeedGame = speedGame;
+        staticspeedGame = speedGame = 1f;
     }
     // Update is called once per frame
     void Update()
