@@ -27,17 +27,17 @@ public class Score : MonoBehaviour
     private void FixedUpdate()
     {
         ScoreTxt.text = score.ToString();
-        if (state)
+        if (canAddPoint)
         {
-            StartCoroutine("enumerator");
+            StartCoroutine("AddPoint");
         }
-        state = false;
+        canAddPoint = false;
     }
-    bool state = true;
-    IEnumerator enumerator()
+    bool canAddPoint = true;
+    IEnumerator AddPoint()
     {
         yield return timeSpeed;
         score += 1;
-        state = true;
+        canAddPoint = true;
     }
 }
